@@ -29,6 +29,27 @@ namespace Renvaren.Example
             form.Controls.Add(label);
             label.StartAnimation();
 
+            UIRollerPanelControl panel = new UIRollerPanelControl();
+            panel.SetBounds(10, 100, 220, 150);
+            panel.ShowRollerTitles = true;
+            UIRoller fruit = new UIRoller();
+            fruit.Title = "Fruit";
+            fruit.Items = new object[] { "Apple", "Pear", "Plum", "Cherry", "Peach" };
+            UIRoller size = new UIRoller();
+            size.Title = "Size";
+            size.Items = new object[] { "Small", "Medium", "Large" };
+            size.EnableLoopScroll = true;
+            panel.Rollers.Add(fruit);
+            panel.Rollers.Add(size);
+            form.Controls.Add(panel);
+
+            UIColorRollerControl colorRoller = new UIColorRollerControl();
+            colorRoller.SetBounds(240, 100, 200, 150);
+            colorRoller.ShowRollerTitles = true;
+            colorRoller.Title = "Colour";
+            colorRoller.SelectColor(Color.Orange, true, 0);
+            form.Controls.Add(colorRoller);
+
             Application.Run(form);
         }
     }

@@ -44,7 +44,7 @@ namespace Renvaren.UIElements.Controls.Tests
             }
         }
 
-        private static void Pump(int milliseconds)
+        internal static void Pump(int milliseconds)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < milliseconds)
