@@ -50,6 +50,16 @@ namespace Renvaren.Example
             colorRoller.SelectColor(Color.Orange, true, 0);
             form.Controls.Add(colorRoller);
 
+            UITextBoxControl textBox = new UITextBoxControl();
+            textBox.SetBounds(10, 50, 300, 28);
+            textBox.BackColor = Color.White;
+            textBox.DefaultText = "Type here";
+            UIButton clear = new UIButton();
+            clear.Text = "Clear";
+            textBox.Buttons.Add(clear);
+            textBox.ButtonClick += delegate { textBox.Text = string.Empty; };
+            form.Controls.Add(textBox);
+
             Application.Run(form);
         }
     }
