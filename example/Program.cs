@@ -50,6 +50,12 @@ namespace Renvaren.Example
             colorRoller.SelectColor(Color.Orange, true, 0);
             form.Controls.Add(colorRoller);
 
+            UIDateTimeRollerControl dateTimeRoller = new UIDateTimeRollerControl("ddd d MMM HH:mm", true);
+            dateTimeRoller.SetBounds(10, 270, 300, 150);
+            dateTimeRoller.ShowRollerTitles = true;
+            dateTimeRoller.MinuteInterval = 5;
+            form.Controls.Add(dateTimeRoller);
+
             Application.Run(form);
         }
     }
