@@ -60,6 +60,12 @@ namespace Renvaren.Example
             textBox.ButtonClick += delegate { textBox.Text = string.Empty; };
             form.Controls.Add(textBox);
 
+            UIDateTimeRollerControl dateTimeRoller = new UIDateTimeRollerControl("ddd d MMM HH:mm", true);
+            dateTimeRoller.SetBounds(10, 270, 300, 150);
+            dateTimeRoller.ShowRollerTitles = true;
+            dateTimeRoller.MinuteInterval = 5;
+            form.Controls.Add(dateTimeRoller);
+
             Application.Run(form);
         }
     }
