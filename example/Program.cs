@@ -50,6 +50,24 @@ namespace Renvaren.Example
             colorRoller.SelectColor(Color.Orange, true, 0);
             form.Controls.Add(colorRoller);
 
+            UIRollerPickerControl rollerPicker = new UIRollerPickerControl();
+            rollerPicker.SetBounds(320, 270, 130, 28);
+            rollerPicker.StringData = new string[] { "Monday", "Tuesday", "Wednesday", "Thursday", "Friday" };
+            rollerPicker.DropDownElement.SelectedIndex = 2;
+            rollerPicker.DropDown += delegate { form.Text = "Roller picker: DropDown"; };
+            rollerPicker.DropDownClosed += delegate { form.Text = "Roller picker: DropDownClosed"; };
+            form.Controls.Add(rollerPicker);
+            UIColorPickerControl colorPicker = new UIColorPickerControl();
+            colorPicker.SetBounds(320, 310, 130, 28);
+            colorPicker.Color = Color.SteelBlue;
+            colorPicker.EnableColorHistory = true;
+            colorPicker.DropDownClosed += delegate { form.Text = "Colour picker: " + colorPicker.ColorObject.Name; };
+            form.Controls.Add(colorPicker);
+            UIColorListControl colorList = new UIColorListControl();
+            colorList.SetBounds(320, 350, 130, 120);
+            colorList.SelectColor(Color.Gold, true, 0);
+            form.Controls.Add(colorList);
+
             Application.Run(form);
         }
     }

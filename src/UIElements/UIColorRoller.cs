@@ -166,9 +166,13 @@ namespace Renvaren.UIElements
     {
         private ColorPickerMode m_colorMode = ColorPickerMode.NamedColors;
         private ColorList m_customColorList = new ColorList();
+        private ColorList m_colorHistory = new ColorList();
         private ColorList m_colors;
         private Size m_colorBoxSize = new Size(24, 16);
         private bool m_showColorName = true;
+
+        /// <summary>Raised when a click selects a colour.</summary>
+        public event EventHandler ColorClick;
 
         public UIColorList()
         {
@@ -182,6 +186,7 @@ namespace Renvaren.UIElements
             {
                 m_colorMode = value;
                 m_colors = ColorList.Create(value, m_customColorList);
+                m_colors.InsertRange(0, m_colorHistory);
                 Items = m_colors.ToArray();
             }
         }
@@ -193,6 +198,17 @@ namespace Renvaren.UIElements
             set
             {
                 m_customColorList = value ?? new ColorList();
+                ColorMode = m_colorMode;
+            }
+        }
+
+        /// <summary>The colours offered before those of the mode, such as those chosen before.</summary>
+        public ColorList ColorHistory
+        {
+            get { return m_colorHistory; }
+            set
+            {
+                m_colorHistory = value ?? new ColorList();
                 ColorMode = m_colorMode;
             }
         }
@@ -234,6 +250,16 @@ namespace Renvaren.UIElements
         protected override void OnItemClick(int index)
         {
             SetSelectedIndex(index);
+            if (ColorClick != null)
+            {
+                ColorClick(this, EventArgs.Empty);
+            }
+        }
+
+        public override Size GetOptimalSize()
+        {
+            Size size = base.GetOptimalSize();
+            return new Size(size.Width + m_colorBoxSize.Width + 8, size.Height);
         }
 
         protected override void DrawItem(Graphics g, int index, Rectangle rect, bool selected)
