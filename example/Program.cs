@@ -17,7 +17,7 @@ namespace Renvaren.Example
             Application.EnableVisualStyles();
             Form form = new Form();
             form.Text = "Renvaren UI elements";
-            form.ClientSize = new Size(640, 480);
+            form.ClientSize = new Size(740, 480);
 
             UIAnimatedLabelControl label = new UIAnimatedLabelControl();
             label.SetBounds(10, 10, 300, 30);
@@ -83,6 +83,23 @@ namespace Renvaren.Example
             colorList.SetBounds(320, 350, 130, 120);
             colorList.SelectColor(Color.Gold, true, 0);
             form.Controls.Add(colorList);
+
+            UIOptionViewControl options = new UIOptionViewControl();
+            options.SetBounds(460, 100, 260, 370);
+            OptionSection general = new OptionSection { Text = "General" };
+            general.Rows.Add(new OptionLabel { Text = "Wi-Fi", Type = OptionLabelType.Switch, Checked = true });
+            OptionLabel display = new OptionLabel { Text = "Display", Label = "Auto", Type = OptionLabelType.Page };
+            display.Sections.Add(new OptionSection { Text = "Display" });
+            display.Sections[0].Rows.Add(new OptionLabel { Text = "Night mode", Type = OptionLabelType.Switch });
+            general.Rows.Add(display);
+            OptionSection about = new OptionSection { Text = "About" };
+            about.Rows.Add(new OptionLabel { Text = "Version", Label = "1.0" });
+            options.Sections.Add(general);
+            options.Sections.Add(about);
+            options.SelectionChanged += delegate { form.Text = "Selected " + ((UIOptionView)options.UIControl).SelectedItem.Text; };
+            options.ButtonStateChanged += (s, e) => form.Text = e.Item.Text + (e.Item.Checked ? " on" : " off");
+            options.OptionPageChanged += (s, e) => form.Text = "Page " + e.Item.Text;
+            form.Controls.Add(options);
 
             Application.Run(form);
         }

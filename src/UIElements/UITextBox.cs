@@ -16,9 +16,7 @@ namespace Renvaren.UIElements
     /// <exclude/>
     public enum UITextBoxDefaultTextVisibleMode
     {
-        /// <summary>Shown while the text is empty.</summary>
         Visible,
-        /// <summary>Shown while the text is empty and the box has no focus.</summary>
         HideOnFocus
     }
 
@@ -34,9 +32,7 @@ namespace Renvaren.UIElements
     /// <exclude/>
     public enum UITextBoxSelectionMode
     {
-        /// <summary>A mouse drag selects.</summary>
         Auto,
-        /// <summary>Caret moves select only between BeginTextSelection and EndTextSelection.</summary>
         Manual
     }
 
@@ -241,14 +237,12 @@ namespace Renvaren.UIElements
             set { m_buttonTextSpace = value; PerformLayout(); }
         }
 
-        /// <summary>Clicked, raising ButtonClick, by ENTER unless ENTER makes a new line.</summary>
         public UIButton AcceptButton
         {
             get { return m_acceptButton; }
             set { m_acceptButton = value; }
         }
 
-        /// <summary>Whether caret moves extend the selection, between BeginTextSelection and EndTextSelection.</summary>
         public bool IsTextSelection
         {
             get { return m_selecting; }
@@ -260,7 +254,6 @@ namespace Renvaren.UIElements
             set { m_textSelectionMode = value; }
         }
 
-        /// <summary>When set, the scroller shows only while the box has the focus.</summary>
         public bool AutoHideScrollers
         {
             get { return m_autoHideScrollers; }
@@ -325,7 +318,8 @@ namespace Renvaren.UIElements
             }
             if (m_multiline)
             {
-                ScrollTo(Math.Max(Math.Min(m_scrollY, y), y + Font.Height - m_textRect.Height));
+                y = Math.Max(Math.Min(m_scrollY, y), y + Font.Height - m_textRect.Height);
+                m_scrollY = Math.Max(0, Math.Min(y, m_lines.Count * Font.Height - m_textRect.Height));
             }
             Invalidate();
         }
@@ -441,15 +435,6 @@ namespace Renvaren.UIElements
             }
         }
 
-        public override void OnMouseWheel(MouseEventArgs e)
-        {
-            if (m_multiline)
-            {
-                ScrollTo(m_scrollY - e.Delta / 40 * Font.Height);
-                Invalidate();
-            }
-        }
-
         public override void OnPaint(Graphics g)
         {
             g.DrawRectangle(SystemPens.ControlDark, Bounds.X, Bounds.Y, Bounds.Width - 1, Bounds.Height - 1);
@@ -500,7 +485,6 @@ namespace Renvaren.UIElements
             g.Clip = clip;
         }
 
-        /// <summary>Places the buttons from the right, leaves the rest to the text and breaks it into lines.</summary>
         protected override void OnLayout()
         {
             Rectangle rect = Padding.Deflate(Bounds);
@@ -545,7 +529,6 @@ namespace Renvaren.UIElements
             return format;
         }
 
-        /// <summary>Replaces the selection with the text as the rules let it in.</summary>
         private void Insert(string str, bool select)
         {
             str = (str ?? string.Empty).Replace("\r\n", "\n").Replace('\r', '\n');
@@ -582,17 +565,11 @@ namespace Renvaren.UIElements
             ScrollToCaret();
         }
 
-        private void ScrollTo(int y)
-        {
-            m_scrollY = Math.Max(0, Math.Min(y, m_lines.Count * Font.Height - m_textRect.Height));
-        }
-
         private int Clamp(int position)
         {
             return Math.Max(0, Math.Min(Text.Length, position));
         }
 
-        /// <summary>The start of each shown line, in the text.</summary>
         private void BuildLines()
         {
             string text = DisplayText;
@@ -648,7 +625,6 @@ namespace Renvaren.UIElements
             return PosAt(Math.Max(0, Math.Min(m_lines.Count - 1, line)), point.X - m_textRect.X + m_scrollX);
         }
 
-        /// <summary>The position nearest to x in the line.</summary>
         private int PosAt(int line, float x)
         {
             string text = LineText(line);
