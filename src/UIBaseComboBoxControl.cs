@@ -17,13 +17,6 @@ namespace Renvaren.UIElements.Controls
     [Docking(DockingBehavior.Never)]
     public class UIBaseComboBoxControl : UIElementControl
     {
-        static UIBaseComboBoxControl()
-        {
-#pragma warning disable 219
-            RoundedCornerStyles styles = RoundedCornerStyles.Northwest | RoundedCornerStyles.Northeast | RoundedCornerStyles.Southeast | RoundedCornerStyles.Southwest;
-# pragma warning restore
-        }
-
         /// <summary>
         /// The element must be a UIBaseComboBox, because the as-cast yields null otherwise and
         /// subscribing in OnInitializeComponent then fails. That method is virtual and runs here,

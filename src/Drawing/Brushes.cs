@@ -1,7 +1,6 @@
 /*
  * Brushes of the drawing layer: a UIBrush fills a rectangle with a colour, then a gradient, then
- * an image, each part only when it is set. Thickness is the padding of an element on each side,
- * RoundedCornerStyles names the corners that a shape rounds.
+ * an image, each part only when it is set. Thickness is the padding of an element on each side.
  */
 using System;
 using System.Drawing;
@@ -10,17 +9,6 @@ using System.Windows.Forms;
 
 namespace Renvaren.Drawing
 {
-    /// <exclude/>
-    [Flags]
-    public enum RoundedCornerStyles
-    {
-        None = 0,
-        Northwest = 1,
-        Northeast = 2,
-        Southeast = 4,
-        Southwest = 8
-    }
-
     /// <exclude/>
     public class GradientColor
     {
