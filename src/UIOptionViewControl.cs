@@ -2,9 +2,8 @@
  * Wraps a UIOptionView in a Windows Forms control so that the form designer and application code
  * can configure and drive it. The constructor passes a new UIOptionView to the base class and
  * keeps a typed reference to that same object. Every property, method and event then forwards to
- * that one instance, so this class adds no state of its own. The scrolling properties reach the
- * view through a UIScrollView cast. The events use custom add and remove accessors that store
- * handlers on the inner view itself.
+ * that one instance, so this class adds no state of its own. The events use custom add and remove
+ * accessors that store handlers on the inner view itself.
  */
 namespace Renvaren.UIElements.Controls
 {
@@ -257,21 +256,17 @@ namespace Renvaren.UIElements.Controls
 
         #region TouchScrollFriction Property
 
-        /// <summary>
-        /// The explicit cast reads the member as declared on UIScrollView, on the same object. It
-        /// matters only if UIOptionView declares a member of the same name.
-        /// </summary>
         [Description("Specifies the physical friction that influences the speed of scrolling.")]
         [Category("Scrollbars")]
         public int TouchScrollFriction
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).TouchScrollFriction;
+                return this.m_optionView.TouchScrollFriction;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).TouchScrollFriction = value;
+                this.m_optionView.TouchScrollFriction = value;
             }
         }
         #endregion
@@ -284,11 +279,11 @@ namespace Renvaren.UIElements.Controls
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).TouchScrollSensitivity;
+                return this.m_optionView.TouchScrollSensitivity;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).TouchScrollSensitivity = value;
+                this.m_optionView.TouchScrollSensitivity = value;
             }
         }
         #endregion
@@ -296,8 +291,7 @@ namespace Renvaren.UIElements.Controls
         #region BounceMode Property
 
         /// <summary>
-        /// Forwarded through the same UIScrollView cast as the other scrollbar properties; the
-        /// effect of each BounceMode value is defined by the scroll view.
+        /// The effect of each BounceMode value is defined by the scroll view.
         /// </summary>
         [Description("Specifies the bounce mode on document edges.")]
         [Category("Scrollbars")]
@@ -305,11 +299,11 @@ namespace Renvaren.UIElements.Controls
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).BounceMode;
+                return this.m_optionView.BounceMode;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).BounceMode = value;
+                this.m_optionView.BounceMode = value;
             }
         }
         #endregion
@@ -321,11 +315,11 @@ namespace Renvaren.UIElements.Controls
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).AutoHideScrollers;
+                return this.m_optionView.AutoHideScrollers;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).AutoHideScrollers = value;
+                this.m_optionView.AutoHideScrollers = value;
             }
         }
         #endregion
@@ -341,11 +335,11 @@ namespace Renvaren.UIElements.Controls
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).ScrollBarsVisibility;
+                return this.m_optionView.ScrollBarsVisibility;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).ScrollBarsVisibility = value;
+                this.m_optionView.ScrollBarsVisibility = value;
             }
         }
         #endregion
@@ -357,11 +351,11 @@ namespace Renvaren.UIElements.Controls
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).HorizontalScrollBarSize;
+                return this.m_optionView.HorizontalScrollBarSize;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).HorizontalScrollBarSize = value;
+                this.m_optionView.HorizontalScrollBarSize = value;
             }
         }
         #endregion
@@ -373,11 +367,11 @@ namespace Renvaren.UIElements.Controls
         {
             get
             {
-                return ((UIScrollView)this.m_optionView).VerticalScrollBarSize;
+                return this.m_optionView.VerticalScrollBarSize;
             }
             set
             {
-                ((UIScrollView)this.m_optionView).VerticalScrollBarSize = value;
+                this.m_optionView.VerticalScrollBarSize = value;
             }
         }
         #endregion
