@@ -1,6 +1,6 @@
 /*
  * Hosts a UIAnimatedLabel on a form. The constructor takes a typed reference to the element from
- * the base's UIControl property and keeps it in m_animationText. Text stays on the base control,
+ * the base's UIControl property and keeps it in m_animatedLabel. Text stays on the base control,
  * while the format string, animation direction and speed, the started state, and the start, stop
  * and reset calls go to the label element.
  */
@@ -16,11 +16,11 @@ namespace Renvaren.UIElements.Controls
     [System.Windows.Forms.Docking(System.Windows.Forms.DockingBehavior.Never)]
     public class UIAnimatedLabelControl : UIElementControl
 	{
-        private UIAnimatedLabel m_animationText;
+        private UIAnimatedLabel m_animatedLabel;
         /// <exclude/>
 		public UIAnimatedLabelControl() : base(new UIAnimatedLabel())
         {
-            m_animationText = (UIAnimatedLabel)this.UIControl;
+            m_animatedLabel = (UIAnimatedLabel)this.UIControl;
 		}
 
 		/// <exclude/>
@@ -48,11 +48,11 @@ namespace Renvaren.UIElements.Controls
 		{
 			get
 			{
-				return m_animationText.TextFormat;
+				return m_animatedLabel.TextFormat;
 			}
 			set
 			{
-				m_animationText.TextFormat = value;
+				m_animatedLabel.TextFormat = value;
 			}
 		}
 
@@ -63,11 +63,11 @@ namespace Renvaren.UIElements.Controls
 		{
 			get
 			{
-				return m_animationText.AnimationType;
+				return m_animatedLabel.AnimationType;
 			}
 			set
 			{
-				m_animationText.AnimationType = value;
+				m_animatedLabel.AnimationType = value;
 			}
 		}
 
@@ -80,37 +80,37 @@ namespace Renvaren.UIElements.Controls
 		{
 			get
 			{
-				return m_animationText.AnimationSpeed;
+				return m_animatedLabel.AnimationSpeed;
 			}
 			set
 			{
-				m_animationText.AnimationSpeed = value;
+				m_animatedLabel.AnimationSpeed = value;
 			}
 		}
 
 	    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 	    public bool AnimationStarted
 	    {
-	        get { return m_animationText.AnimationStarted; }
+	        get { return m_animatedLabel.AnimationStarted; }
 	    }
 
     	/// <exclude/>
 		public void ResetTextPosition()
 		{
-            m_animationText.ResetTextPosition();
+            m_animatedLabel.ResetTextPosition();
 		}
 
 		/// <exclude/>
 		public bool StartAnimation()
 		{
 			// Returns the label's own result; what true or false means is decided by the element.
-			return m_animationText.StartAnimation();
+			return m_animatedLabel.StartAnimation();
 		}
 
 		/// <exclude/>
 		public bool StopAnimation()
 		{
-			return m_animationText.StopAnimation();
+			return m_animatedLabel.StopAnimation();
 		}
 	}
 }

@@ -54,24 +54,24 @@ namespace Renvaren.UIElements.Controls {
             : base(new UIDateTimeRoller())
         {
             // Typed local for the panel, used for the range, flag and format assignments below.
-            UIDateTimeRoller ctrl = (UIDateTimeRoller)m_rollerPanel;
+            UIDateTimeRoller roller = (UIDateTimeRoller)m_rollerPanel;
             if (enableDayMonthRoller)
             {
                 // Uses local time. The DateTime built below keeps only the date, so the range is
                 // anchored at midnight of today.
                 System.DateTime today = System.DateTime.Now;
-                ctrl.MinDate = new System.DateTime(today.Year, today.Month, today.Day);
+                roller.MinDate = new System.DateTime(today.Year, today.Month, today.Day);
                 // MinDate is set to today's midnight first only to anchor this value. With today
                 // as D, MaxDate becomes D plus 182 days, and the next line moves MinDate to D plus
                 // 182 minus 365, which is D minus 183 days: a 365-day window around today.
-                ctrl.MaxDate = ctrl.MinDate.AddDays(182);
-                ctrl.MinDate = ctrl.MaxDate.AddDays(-365);
+                roller.MaxDate = roller.MinDate.AddDays(182);
+                roller.MinDate = roller.MaxDate.AddDays(-365);
             }
             // The merge flag is assigned whether it is true or false, and before the format, so
             // the custom format below is applied with the flag already in place.
-            ctrl.EnableMergedDayMonthRoller = enableDayMonthRoller;
-            ctrl.Format = DateTimePickerFormat.Custom;
-            ctrl.CustomFormat = customFormat;
+            roller.EnableMergedDayMonthRoller = enableDayMonthRoller;
+            roller.Format = DateTimePickerFormat.Custom;
+            roller.CustomFormat = customFormat;
             InitializeComponent();
         }
 

@@ -58,10 +58,10 @@ namespace Renvaren.UIElements.Controls.Design
 			base.InitializeNewComponent(defaultValues);
 			if(Component != null)
 			{
-				System.ComponentModel.PropertyDescriptorCollection tab = TypeDescriptor.GetProperties(this.Component);
-				if(tab != null)
+				System.ComponentModel.PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(this.Component);
+				if(properties != null)
 				{
-					System.ComponentModel.PropertyDescriptor prop=tab["Rollers"];
+					System.ComponentModel.PropertyDescriptor prop=properties["Rollers"];
 					if (prop != null)
 					{
 						System.Collections.IList coll=prop.GetValue(Component) as System.Collections.IList;
@@ -76,10 +76,10 @@ namespace Renvaren.UIElements.Controls.Design
 							{
                                 // Created through the designer host, so the roller is sited in the
                                 // design container and gets a name for generated code.
-                                IComponent c = this.DesignerHost.CreateComponent(type);
-								if (this.DesignerHost != null && c != null)
+                                IComponent roller = this.DesignerHost.CreateComponent(type);
+								if (this.DesignerHost != null && roller != null)
 								{
-                                    IComponentInitializer componentInitializer = this.DesignerHost.GetDesigner(c) as IComponentInitializer;
+                                    IComponentInitializer componentInitializer = this.DesignerHost.GetDesigner(roller) as IComponentInitializer;
 									if (componentInitializer != null)
 									{
 										// Runs the new roller's own designer initialisation with
@@ -90,11 +90,11 @@ namespace Renvaren.UIElements.Controls.Design
                                     // DesignTimeVisible false keeps the roller out of the
                                     // component tray; it is reached through the Rollers collection
                                     // instead.
-                                    TypeDescriptor.AddAttributes(c, new DesignTimeVisibleAttribute(false));
+                                    TypeDescriptor.AddAttributes(roller, new DesignTimeVisibleAttribute(false));
 									// If Rollers is missing, is not an IList, or has no
 									// UIRollerCollectionEditor, no roller is created and the panel
 									// starts empty.
-									coll.Add(c);
+									coll.Add(roller);
 								}
 							}
 						}
