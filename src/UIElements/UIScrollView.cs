@@ -186,12 +186,12 @@ namespace Renvaren.UIElements
                 if ((m_scrollBars & ScrollBars.Vertical) != 0 && content.Height > v.Height)
                 {
                     int length = v.Height * v.Height / content.Height;
-                    g.FillRectangle(brush, v.Right - m_vSize, v.Top + (int)(m_pos[1] * (v.Height - length) / Max(1)), m_vSize, length);
+                    g.FillRectangle(brush, v.Right - m_vSize, v.Top + (int)(m_pos[1] * (v.Height - length) / (content.Height - v.Height)), m_vSize, length);
                 }
                 if ((m_scrollBars & ScrollBars.Horizontal) != 0 && content.Width > v.Width)
                 {
                     int length = v.Width * v.Width / content.Width;
-                    g.FillRectangle(brush, v.Left + (int)(m_pos[0] * (v.Width - length) / Max(0)), v.Bottom - m_hSize, length, m_hSize);
+                    g.FillRectangle(brush, v.Left + (int)(m_pos[0] * (v.Width - length) / (content.Width - v.Width)), v.Bottom - m_hSize, length, m_hSize);
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace Renvaren.UIElements
             return high > viewHigh ? Math.Min(high - viewHigh, low - viewLow) : Math.Min(0, low - viewLow);
         }
 
-        private int Max(int axis)
+        private int MaxOffset(int axis)
         {
             Size content = GetContentSize();
             Rectangle v = Viewport;
@@ -210,7 +210,7 @@ namespace Renvaren.UIElements
 
         private double Clamp(int axis, double p)
         {
-            return Math.Max(0, Math.Min(Max(axis), p));
+            return Math.Max(0, Math.Min(MaxOffset(axis), p));
         }
 
         private bool Bounces(int axis)
